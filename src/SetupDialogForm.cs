@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 using System.IO.Ports;
 using ASCOM.Utilities;
-using ASCOM.DeviceInterface;
 using ASCOM.MotorFocus;
 using System.Collections.Generic;
 using System.Web.Script.Serialization;
@@ -153,7 +152,7 @@ namespace ASCOM.MotorFocus
                 hasError = true;
             }
 
-            for (int row = 1; row < settingTable.RowCount; row++)
+            for (int row = 0; row < settingTable.RowCount; row++)
             {
 
                 Control actControl = settingTable.GetControlFromPosition(1, row);
@@ -294,7 +293,7 @@ namespace ASCOM.MotorFocus
                                     }
                                     if (actControl is ComboBox)
                                     {
-                                        fTest.comm.SerialConnection.SendCommand(actFirmwareSetting.SetToken, (actControl as ComboBox).SelectedItem.ToString());
+                                        fTest.comm.SerialConnection.SendCommand(actFirmwareSetting.SetToken, (actControl as ComboBox).SelectedIndex);
                                     }
                                 }
                             }
