@@ -34,11 +34,9 @@ namespace ASCOM.MotorFocus
         }
 
         public FirmwareSetting(string name, string queryToken, string setToken, params string[] dropDownValues)
+            : this(name, queryToken, setToken, 0, 0)
         {
-            Name = name;
             ControlType = ControllerType.DropDownList;
-            QueryToken = queryToken;
-            SetToken = setToken;
             for (int position = 0; position < dropDownValues.Length; position++)
             {
                 DropDownValues.Add(position, dropDownValues[position]);
