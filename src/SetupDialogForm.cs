@@ -68,8 +68,11 @@ namespace ASCOM.MotorFocus
             {
                 FileInfo fileInfo = new FileInfo(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "Belrorel MotorFocus\\\\") + fileName);
                 StreamReader sr = new StreamReader(fileInfo.Open(FileMode.OpenOrCreate, FileAccess.Read, FileShare.Read));
+                string presetsText = sr.ReadToEnd();
+                // Closed before parsing: a reader left open by a parse error would block the next save.
+                sr.Close();
 
-                tmppresets = new JavaScriptSerializer().Deserialize<Dictionary<string, Dictionary<string, string>>>(sr.ReadToEnd());
+                tmppresets = new JavaScriptSerializer().Deserialize<Dictionary<string, Dictionary<string, string>>>(presetsText);
                 // Clear runs only after Deserialize returns. If opening or parsing fails, the
                 // exception is logged and tar keeps its previous entries.
                 tar.Clear(); //delete references to old dictionary
@@ -88,8 +91,6 @@ namespace ASCOM.MotorFocus
                         } //to not crash on serialization error
                     }
                 }
-
-                sr.Close();
             }
             catch (Exception ex)
             {
@@ -271,17 +272,19 @@ namespace ASCOM.MotorFocus
 
                             System.Threading.Thread.Sleep(10);
                             long waitTimeout = 0;
-                            // The loop ends only when gtg turns true; no retry count is shown
-                            // here. Polling is every 20 ms, and once more than 1000 ms have passed
-                            // (the 51st poll, 1020 ms) the link is dropped and reopened, the
-                            // counter is reset and the same command is sent again. The UI thread
-                            // is blocked for the whole wait.
+                            int resends = 0;
+                            // The loop ends when gtg turns true. Polling is every 20 ms, and once
+                            // more than 1000 ms have passed (the 51st poll, 1020 ms) the link is
+                            // dropped and reopened, the counter is reset and the same command is
+                            // sent once more; a second timeout throws, and the catch below shows
+                            // it. The UI thread is blocked for the whole wait.
                             while (!fTest.comm.gtg)
                             {
                                 System.Threading.Thread.Sleep(20);
                                 waitTimeout = waitTimeout + 20;
                                 if (waitTimeout > 1000)
                                 {
+                                    if (++resends > 1) { throw new TimeoutException("no reply to " + actTokenName + " on " + fTest.comm.Config.ComPort); }
                                     fTest.Link = false;
                                     fTest.comm.gtg = false;
                                     waitTimeout = 0;
@@ -398,15 +401,20 @@ namespace ASCOM.MotorFocus
                         tsStatusLabel.Text = "Connected, reading parameters from MotorFocus...";
                         //device name request
                         logger.writeLog("Setup queries Controller type.");
+                        // A controller answered earlier must not pass for one on this port.
+                        fTest.comm.Config.DeviceID = fTest.comm.Config.DeviceVersion = null;
                         fTest.comm.gtg = false;
                         fTest.comm.SerialConnection.SendCommand("i");
                         long waitTimeout = 0;
+                        int resends = 0;
                         while (!fTest.comm.gtg)
                         {
                             System.Threading.Thread.Sleep(20);
                             waitTimeout = waitTimeout + 20;
                             if (waitTimeout > 1000)
                             {
+                                // One resend on a reopened link; unanswered again, nothing answers on this port.
+                                if (++resends > 1) { break; }
                                 fTest.comm.gtg = false;
                                 fTest.Link = false;
                                 waitTimeout = 0;
@@ -418,6 +426,7 @@ namespace ASCOM.MotorFocus
                         //device version request
                         logger.writeLog("Setup queries Controller version string.");
                         fTest.comm.gtg = false;
+                        resends = 0;
                         fTest.comm.SerialConnection.SendCommand("v");
                         while (!fTest.comm.gtg)
                         {
@@ -425,6 +434,7 @@ namespace ASCOM.MotorFocus
                             waitTimeout = waitTimeout + 20;
                             if (waitTimeout > 1000)
                             {
+                                if (++resends > 1) { break; }
                                 fTest.comm.gtg = false;
                                 fTest.Link = false;
                                 waitTimeout = 0;
@@ -754,7 +764,7 @@ namespace ASCOM.MotorFocus
                     {
                         if ((actControl as ComboBox).Items.Contains(actControlCurrValue.Text))
                         {
-                            (actControl as ComboBox).SelectedIndex = (actControl as ComboBox).FindString(actControlCurrValue.Text);
+                            (actControl as ComboBox).SelectedIndex = (actControl as ComboBox).FindStringExact(actControlCurrValue.Text);
                         }
                         actControlCurrValue.Text = (actControl as ComboBox).SelectedItem.ToString();
                     }

@@ -1,4 +1,5 @@
 using System;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -120,6 +121,36 @@ namespace ASCOM.MotorFocus
             Assert.Equal("50", find<MaskedTextBox>("tbMaxSpeed").Text);
             Assert.Equal("half", find<ComboBox>("cbStepMode").Text);
             Assert.True(find<Button>("cmdOK").Enabled);
+        }
+
+        [Fact]
+        public void ConnectAndSave_onAPortWhereNothingAnswers_giveUp_evenAfterTheControllerAnswered()
+        {
+            // A pseudo-terminal with nothing on its other end: a port where no controller answers.
+            // It goes away after a minute, so that a dialog waiting forever fails instead of stalling.
+            string silentPort = "/dev/ttyUSBsilent";
+            Process silent = Process.Start("python3", "-c \"import os, pty, sys, time; m, s = pty.openpty(); os.symlink(os.ttyname(s), sys.argv[1]); time.sleep(60)\" " + silentPort);
+            try
+            {
+                while (!File.Exists(silentPort)) { System.Threading.Thread.Sleep(100); }
+                connect();
+                find<Button>("bRefreshComPorts").PerformClick();
+                find<ComboBox>("comPort").SelectedItem = silentPort;
+                find<Button>("bTest").PerformClick();
+                Assert.Equal("Could not connect to MotorFocus on this port.", status());
+                Assert.False(find<Button>("cmdOK").Enabled);
+
+                connect();
+                find<ComboBox>("comPort").SelectedItem = silentPort;
+                Form messageBox = whileModal(() => find<Button>("cmdOK").PerformClick());
+                Assert.StartsWith("Exception occured while testing:", messageOf(messageBox));
+                Assert.NotEqual("Values saved to controller.", status());
+            }
+            finally
+            {
+                File.Delete(silentPort);
+                if (!silent.HasExited) { silent.Kill(); }
+            }
         }
 
         [Fact]
