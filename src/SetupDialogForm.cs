@@ -195,7 +195,6 @@ namespace ASCOM.MotorFocus
                 // A list counts as unset only when nothing is selected. New lists start at index
                 // 0, so this applies only after the selection has been cleared.
                 if (actControl is ComboBox) {
-                    int dropDownValue = (actControl as ComboBox).SelectedIndex;
                     if ((actControl as ComboBox).SelectedItem == null)
                     {
                         logger.writeLog("Setup form: please select a value for " + actTokenName);
@@ -676,7 +675,6 @@ namespace ASCOM.MotorFocus
                 {
                     Control actControl = settingTable.GetControlFromPosition(1, row);
                     FirmwareSetting actFirmwareSetting = extendFirmwareSetting1.GetFirmwareSetting(actControl);
-                    string actTokenName = actFirmwareSetting.Name;
 
                     if (actControl is MaskedTextBox)
                     {
@@ -722,8 +720,6 @@ namespace ASCOM.MotorFocus
                 {
                     Control actControl = settingTable.GetControlFromPosition(1, row);
                     Control actControlCurrValue = settingTable.GetControlFromPosition(2, row);
-                    FirmwareSetting actFirmwareSetting = extendFirmwareSetting1.GetFirmwareSetting(actControl);
-                    string actTokenName = actFirmwareSetting.Name;
 
                     if (actControl is MaskedTextBox)
                     {
@@ -753,8 +749,6 @@ namespace ASCOM.MotorFocus
                 {
                     Control actControl = settingTable.GetControlFromPosition(1, row);
                     Control actControlCurrValue = settingTable.GetControlFromPosition(2, row);
-                    FirmwareSetting actFirmwareSetting = extendFirmwareSetting1.GetFirmwareSetting(actControl);
-                    string actTokenName = actFirmwareSetting.Name;
 
                     if (actControl is MaskedTextBox)
                     {
@@ -794,7 +788,6 @@ namespace ASCOM.MotorFocus
                             Control actControl = settingTable.GetControlFromPosition(1, row);
                             Control currControl = settingTable.GetControlFromPosition(2, row);
                             FirmwareSetting actFirmwareSetting = extendFirmwareSetting1.GetFirmwareSetting(actControl);
-                            string actTokenName = actFirmwareSetting.Name;
 
                             currControl.Text = savedConfigs[savedPreset.Text][actFirmwareSetting.Name];
                         } catch(Exception exx)
