@@ -44,7 +44,7 @@ namespace ASCOM.MotorFocus
             try
             {
                 // The doubled escape puts separators at the end of the path, so FullName ends in a
-                // backslash and plain concatenation with fileName at 50 gives the file path.
+                // backslash and plain concatenation with fileName below gives the file path.
                 DirectoryInfo dir = new DirectoryInfo(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "Belrorel MotorFocus\\\\"));
                 if (!dir.Exists) { dir.Create(); };
                 FileInfo fileInfo = new FileInfo(dir.FullName + fileName);
@@ -495,7 +495,7 @@ namespace ASCOM.MotorFocus
             settingTable.Visible = false;
             if (settingTable.RowCount > 0)
             {
-                // This runs RowCount+1 times. The guard at 446 stops RowCount going below zero.
+                // This runs RowCount+1 times. The guard in the loop stops RowCount going below zero.
                 // Afterwards the table has no rows, so the new entries start at row 0.
                 for (int i = settingTable.RowCount; i >= 0; i--)
                 {
